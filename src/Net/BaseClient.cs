@@ -1,0 +1,11 @@
+namespace Net
+{
+    public class BaseClient
+    {
+        protected string url;
+
+        public Auth auth;
+
+
+    }
+}

@@ -1,0 +1,57 @@
+using Net.Config;
+
+
+namespace Net.Config
+{
+    /// <summary>
+    /// ゲーム設定値取得クラス
+    /// 
+    /// 2013.04.28
+    /// 
+    /// </summary>
+    public class GameConfig : BaseClient
+    {
+        public GameConfig()
+        {
+            
+        }
+
+        public void Init()
+        {
+            auth = new Auth();
+
+            url = NetUtil.GetApiRequestUrl("/config/gameConfig");
+
+            auth.SetMethod("POST");
+            auth.SetUrl(url);
+            auth.SetAppId("YOUR_APP_ID");
+            auth.SetAuthNonce(NetUtil.GetNonce());
+            auth.SetAuthVersion("1.0");
+            auth.SetAuthToken(NetUtil.GetAuthToken());
+            auth.CompulsionEncryptModeOn();
+            auth.SetSecretKey("YOUR_SECRET_KEY_");
+
+        }
+
+        /// <summary>
+        /// コントローラークラスのメソッドを呼ばずに使用する場合
+        /// </summary>
+        public GameConfigResponseDto ApiRequest()
+        {
+            this.Init();
+            GameConfigRequestDto requestDto = new GameConfigRequestDto();
+
+            requestDto.requestorId = NetUtil.GetAuthRequestorId();
+
+            string postData = JsonUtil.GetSerialize(requestDto);
+            auth.SetPostData(postData);
+
+            string resultJsonPost = auth.AuthRequest();
+            if (resultJsonPost == null) return null;
+            GameConfigResponseDto result = JsonUtil.GetDeserialize<GameConfigResponseDto>(resultJsonPost);
+
+            return result;
+        }
+
+    }
+}
