@@ -63,6 +63,7 @@ public class AdmobManager : MonoBehaviour
             interstitial = new InterstitialAd( GameDefine.ADMOB_INTERSTITIAL_ID );
             interstitial.AdFailedToLoad += HandleInterstitialFailedToLoad;
             interstitial.AdOpened += HandleInterstitialOpened;
+            interstitial.AdClosed += HandleInterstitialClosed;
 
             interstitial.LoadAd( CreateAdRequest() );
         }

@@ -7,7 +7,7 @@ using System;
 public class ConnectionUtil
 {
 
-    private static string s3Url = "https://server-info.example/";
+    private static string s3Url = Environment.GetEnvironmentVariable("SERVER_INFO_URL") ?? "https://server-info.example/";
 
     private static string buildVersion;
 

@@ -134,6 +134,7 @@ public abstract class WeaponGun : WeaponBeat {
 
 					// 弾発射
 					Fire(mRobotController.TouchWorldPos);
+					StartCoroutine("CheckHit");
 					
 					// 弾数が減る
 					mCartridgeCurrent--;

@@ -1,0 +1,17 @@
+/// <summary>
+/// ステージクリア
+/// </summary>
+public class GameStageClearState : SceneState
+{
+    public static readonly GameStageClearState Instance = new GameStageClearState();
+
+    public override void Init()
+    {
+        // 記録
+        int cqbRating = GameSystem.BeatNum > 0 ? GameSystem.BeatHitNum * 100 / GameSystem.BeatNum : 0;
+        GameData.UpdateStageScore(GameSystem.StageNo, GameSystem.GameElapsedTime, GameSystem.HealthRating, GameSystem.AccuracyRating, cqbRating, GameSystem.BeatHitNum);
+        GameData.Save();
+
+        mScene.StartCoroutine("ChangeResultState");
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// ステート管理
+/// </summary>
+public class StateManager
+{
+}
