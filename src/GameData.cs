@@ -856,7 +856,7 @@ public static class GameData {
 		//実際にランクをつける
 		if(rating >= 4.0f) {
 			ret = 3;
-		} else if(rating >= 4.0f) {
+		} else if(rating >= 3.0f) {
 			ret = 2;
 		} else {
 			ret = 1;

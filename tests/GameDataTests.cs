@@ -109,7 +109,8 @@ public class GameDataTests
     [Theory]
     [InlineData(30.0f, 90, 90, 0, 3)]
     [InlineData(60.0f, 70, 70, 10, 3)]
-    [InlineData(60.0f, 70, 70, 1, 1)]
+    [InlineData(60.0f, 70, 70, 1, 2)]
+    [InlineData(90.0f, 50, 50, 1, 1)]
     [InlineData(91.0f, 10, 10, 10, 1)]
     public void CalcStageRankRatesTimeHealthAccuracyAndBeats(float time, int health, int accuracy, int beats, int rank)
     {
