@@ -163,9 +163,7 @@ public static class Levels
     static void SceneGame()
     {
         SceneGame scene = new GameObject("SceneGame").AddComponent<SceneGame>();
-        GameObject fade = new GameObject("Fade");
-        fade.AddComponent<UISprite>();
-        scene.fade = fade.AddComponent<SceneFade>();
+        scene.fade = new GameObject("Fade").AddComponent<SceneFade>();
         scene.cameraController = new GameObject("MainCamera").AddComponent<CameraController>();
         scene.particleCameraController = new GameObject("ParticleCamera").AddComponent<CameraController>();
         Host.Set(scene, "mClearChecker", new GameObject("StageClearChecker").AddComponent<StageClearChecker>());

@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// シーンのフェード(スプライトの透明度)
 /// </summary>
+[RequireComponent(typeof(UISprite))]
 public class SceneFade : MonoBehaviour
 {
 	private bool mReady;
