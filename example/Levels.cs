@@ -208,8 +208,9 @@ public static class Levels
     static void TriggerContacts()
     {
         GameObject player = GameObject.FindGameObjectWithTag("Player");
-        if (player == null || player.GetComponent<RobotController>().knuckle == null) return;
-        GameObject knuckle = player.GetComponent<RobotController>().knuckle.gameObject;
+        WeaponKnuckle weapon = player == null ? null : player.GetComponent<RobotController>().knuckle;
+        if (weapon == null) return;
+        GameObject knuckle = weapon.gameObject;
         Collider trigger = knuckle.GetComponent<Collider>();
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
