@@ -14,6 +14,8 @@ public static class Levels
     static GameObject sEffect;
     static GameObject sSpawnEffect;
     static GameObject[] sEnemies = new GameObject[9];
+    /// <summary>the menu's coin label, in the shop's panel</summary>
+    public static UILabel CoinLabel;
 
     public static void Register()
     {
@@ -130,22 +132,21 @@ public static class Levels
         start.AddComponent<StageStartPosition>();
     }
 
-    // a stage: its start, the start marker and two enemies ahead
+    // a stage: its start, the start marker and two enemies ahead, the first within the knuckle's reach
     static void Stage()
     {
-        GameSystem.IsSurvivalMode = false; // as the menu's stage button does
         StageStart();
-        for (int i = 0; i < 2; i++)
+        Vector3[] positions = { new Vector3(0, 0, 1.2f), new Vector3(4, 0, 6) };
+        for (int i = 0; i < positions.Length; i++)
         {
             GameObject enemy = new GameObject("Enemy" + i);
             Enemy(enemy, 30);
-            enemy.transform.position = new Vector3(4 * i, 0, 6);
+            enemy.transform.position = positions[i];
         }
     }
 
     static void Survival()
     {
-        GameSystem.IsSurvivalMode = true; // as the menu's survival button does
         StageStart();
         SurvivalEnemySpawner spawner = new GameObject("SurvivalEnemySpawner").AddComponent<SurvivalEnemySpawner>();
         var points = new System.Collections.Generic.List<Transform>();
@@ -164,7 +165,9 @@ public static class Levels
     {
         SceneGame scene = new GameObject("SceneGame").AddComponent<SceneGame>();
         scene.fade = new GameObject("Fade").AddComponent<SceneFade>();
-        scene.cameraController = new GameObject("MainCamera").AddComponent<CameraController>();
+        GameObject camera = new GameObject("MainCamera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        scene.cameraController = camera.AddComponent<CameraController>();
         scene.particleCameraController = new GameObject("ParticleCamera").AddComponent<CameraController>();
         Host.Set(scene, "mClearChecker", new GameObject("StageClearChecker").AddComponent<StageClearChecker>());
         foreach (string name in new[] { "ImageButtonGameCenter", "ImageButtonChallenge", "PanelConfirmChallenge", "PanelResult", "PanelPause" })
@@ -177,9 +180,9 @@ public static class Levels
     {
         new GameObject("SceneMenu").AddComponent<SceneMenu>();
         new GameObject("BackKey").AddComponent<BackKey>();
+        new GameObject("WwwGameObject").AddComponent<WwwGameObject>();
         new GameObject("PanelTitle");
-        new GameObject("PanelShop");
-        new GameObject("LabelCoin").AddComponent<UILabel>();
+        CoinLabel = Child(new GameObject("PanelShop"), "LabelCoin").AddComponent<UILabel>();
         new GameObject("LabelSelectedLevel").AddComponent<UILabel>();
         new GameObject("SpriteRanking").AddComponent<UISprite>();
         GameObject panel = new GameObject("PanelLevels");

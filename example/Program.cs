@@ -49,7 +49,9 @@ public static class Example
                     bool flag;
                     arg = bool.TryParse(words[3], out flag) ? (object)flag : Number(words[3]);
                 }
-                GameObject.Find(words[1]).SendMessage(words[2], arg);
+                GameObject target = GameObject.Find(words[1]);
+                if (target == null) return "no object " + words[1] + " in the scene";
+                target.SendMessage(words[2], arg);
                 Host.Step();
                 break;
             case "wait":
@@ -65,26 +67,36 @@ public static class Example
         return Status();
     }
 
+    static string Name(UnityEngine.Object asset) { return asset == null ? "-" : System.IO.Path.GetFileName(asset.name); }
+
     public static string Status()
     {
-        string state = "-";
+        string status = "[" + Application.loadedLevelName + "]";
         SceneGame scene = (SceneGame)UnityEngine.Object.FindObjectOfType(typeof(SceneGame));
         if (scene != null)
         {
             object current = typeof(SceneGame).GetField("mGameState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(scene);
-            state = current.GetType().Name;
+            status += " state " + current.GetType().Name;
         }
-        string hp = "-", cartridge = "-";
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
         {
             Vitality vitality = player.GetComponent<Vitality>();
-            hp = vitality.HP + "/" + vitality.MaxHP;
-            WeaponGun gun = player.GetComponent<RobotController>().gun;
-            cartridge = gun.CartridgeCurrent + "/" + gun.CartridgeMax;
+            RobotController robot = player.GetComponent<RobotController>();
+            status += string.Format(", HP {0}/{1}, enemies {2}, cartridge {3}/{4}, robot {5} {6}, weapon {7}",
+                vitality.HP, vitality.MaxHP, GameObject.FindGameObjectsWithTag("Enemy").Length, robot.gun.CartridgeCurrent, robot.gun.CartridgeMax,
+                player.name, Name(player.GetComponentsInChildren<SkinnedMeshRenderer>()[0].material.mainTexture),
+                robot.EnableGun ? robot.gun.name : robot.knuckle.name);
         }
-        return string.Format("[{0}] state {1}, HP {2}, enemies {3}, cartridge {4}, money {5}{6}",
-            Application.loadedLevelName, state, hp, GameObject.FindGameObjectsWithTag("Enemy").Length, cartridge,
-            GameData.Money, Host.QuitRequested ? ", quit" : string.Empty);
+        if (UnityEngine.Object.FindObjectOfType(typeof(SceneMenu)) != null)
+        {
+            UISprite medal = GameObject.Find("SpriteRanking").GetComponent<UISprite>();
+            status += string.Format(" panel {0}, coins {1}, level {2} medal {3}", GameObject.Find("PanelTitle") != null ? "title" : "shop",
+                Levels.CoinLabel.text, GameObject.Find("LabelSelectedLevel").GetComponent<UILabel>().text ?? "-", medal.enabled ? medal.spriteName ?? "-" : "none");
+        }
+        GameObject sound = GameObject.Find("SoundManagerSingleton");
+        AudioSource bgm = sound == null ? null : sound.GetComponent<AudioSource>();
+        return status + string.Format(", money {0}, bgm {1}, se {2}{3}", GameData.Money, bgm != null && bgm.isPlaying ? Name(bgm.clip) : "-",
+            Name(Host.LastSound), Host.QuitRequested ? ", quit" : string.Empty);
     }
 }

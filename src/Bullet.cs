@@ -48,6 +48,7 @@ public class Bullet : MonoBehaviour
 
 		mLifeTime -= Time.deltaTime;
 		if ( mLifeTime <= 0 ){
+			gameObject.SetActive(false);
 			Spawner.Destroy(gameObject);
 			return;
 		}

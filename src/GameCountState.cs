@@ -26,7 +26,6 @@ public class GameCountState : SceneState
         mCount -= Time.deltaTime;
         if (mCount <= 0.0f)
         {
-            GameSystem.GameStart = true;
             mScene.ChangeState(GameMainState.Instance);
         }
     }

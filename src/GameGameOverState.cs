@@ -12,7 +12,10 @@ public class GameGameOverState : SceneState
 
     public override void Init()
     {
+        // プレイ終了、連続ゴールドクリアも途切れる
+        GameSystem.GameStart = false;
         GameSystem.IsGameOver = true;
+        GameSystem.IsContinuationGoldClear = false;
         mWait = WAIT_TIME;
     }
 

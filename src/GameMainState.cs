@@ -19,6 +19,7 @@ public class GameMainState : SceneState
 
     public override void Init()
     {
+        GameSystem.GameStart = true;
         GameSystem.IsGameOver = false;
     }
 

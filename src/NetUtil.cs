@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// 通信用の汎用メソッド群
@@ -35,7 +36,7 @@ public class NetUtil
     /// </summary>
     public static string GetAuthRequestorId()
     {
-        return Environment.MachineName;
+        return SystemInfo.deviceUniqueIdentifier;
     }
 
     /// <summary>

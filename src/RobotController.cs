@@ -40,7 +40,12 @@ public class RobotController : MonoBehaviour
 
 	// タッチした地面の位置
 	public Vector3 TouchWorldPos {
-		get{return Input.mousePosition;}
+		get{
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			float enter;
+			new Plane(Vector3.up, transform.position).Raycast(ray, out enter);
+			return ray.GetPoint(enter);
+		}
 	}
 
 	// ビートのダメージを与えるフレームかどうか

@@ -388,6 +388,7 @@ public class SceneGame : SceneBase
         GameSystem.IsTutorial     = false;
         GameSystem.StageNo        = 0;
         GameSystem.StageScene     = "level_01";
+        GameSystem.IsStage1Start  = GameSystem.IsContinuationGoldClear = true;
         Application.LoadLevel(GameSystem.StageScene);
       }
       else

@@ -68,8 +68,7 @@ public class SoundManagerSingleton : MonoBehaviour
     /// </summary>
     public void PlaySe(AudioClip clip)
     {
-        mSeAudioSource.clip = clip;
-        mSeAudioSource.Play();
+        mSeAudioSource.PlayOneShot(clip);
     }
 
     /// <summary>

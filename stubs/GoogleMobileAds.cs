@@ -1,5 +1,5 @@
 // A plain stand-in of the Google Mobile Ads plug-in (GoogleMobileAds.Api), no network:
-// an ad loads at once and Show raises the opened event.
+// an ad loads at once, Show raises the opened event, and showing or hiding prints a line.
 using System;
 using System.Collections.Generic;
 
@@ -29,9 +29,9 @@ namespace GoogleMobileAds.Api
     {
         public bool loaded, shown;
         public BannerView(string adUnitId, AdSize size, AdPosition position) { }
-        public void LoadAd(AdRequest request) { loaded = true; shown = true; }
-        public void Show() { shown = true; }
-        public void Hide() { shown = false; }
+        public void LoadAd(AdRequest request) { loaded = true; Show(); }
+        public void Show() { shown = true; Console.WriteLine("ad: banner shown"); }
+        public void Hide() { shown = false; Console.WriteLine("ad: banner hidden"); }
     }
 
     public class InterstitialAd
@@ -44,7 +44,11 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) { mLoaded = true; }
         public bool IsLoaded() { return mLoaded; }
-        public void Show() { if (AdOpened != null) AdOpened(this, EventArgs.Empty); }
+        public void Show()
+        {
+            Console.WriteLine("ad: interstitial shown");
+            if (AdOpened != null) AdOpened(this, EventArgs.Empty);
+        }
         public void Destroy() { mLoaded = false; }
 
         /// <summary>the user closes the ad (host's part)</summary>

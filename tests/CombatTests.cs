@@ -46,7 +46,7 @@ public class CombatTests
         Play.Do("down 9 9", "hold 9 9", "wait 0.5");
         Assert.Equal(1, GameSystem.ShootNum);
         Assert.False(gun.firing);
-        Assert.Equal("Sounds/Se/SeAim01", SoundManagerSingleton.Instance.gameObject.GetComponents<AudioSource>()[1].clip.name);
+        Assert.Equal("Sounds/Se/SeAim01", Host.LastSound.name);
         gun.Reload();
         Assert.Equal(50, gun.CartridgeCurrent);
     }
@@ -124,7 +124,7 @@ public class CombatTests
     public void SurvivalStartsWithFiveAndRefillsEachKillWithTheSpawnEffect()
     {
         Play.Booted();
-        Play.Stage("survival");
+        Play.Stage(start: "OnClickSurvivalButton");
         Assert.Null(GameObject.Find("StageClearChecker"));
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
         Assert.Equal(5, enemies.Length);

@@ -86,7 +86,7 @@ public class ConfigTests
         Aes aes = Aes.Create();
         aes.Key = Encoding.UTF8.GetBytes("YOUR_SECRET_KEY_");
         string data = Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(r[3]), Encoding.UTF8.GetBytes(p["auth_nonce"])));
-        Assert.Equal(Environment.MachineName, JsonDocument.Parse(data).RootElement.GetProperty("requestorId").GetString());
+        Assert.Equal(UnityEngine.SystemInfo.deviceUniqueIdentifier, JsonDocument.Parse(data).RootElement.GetProperty("requestorId").GetString());
         string text = "auth_app_id=YOUR_APP_ID&auth_nonce=" + p["auth_nonce"] + "&auth_signature_method=HMAC-SHA1&auth_timestamp="
             + p["auth_timestamp"] + "&auth_token=" + p["auth_token"] + "&auth_version=1.0&data=" + data;
         string signed = "POST&" + Uri.EscapeDataString("http://" + Local + "/config/gameConfig") + "&" + Uri.EscapeDataString(text);

@@ -9,30 +9,42 @@ public class FlowTests
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) enemy.SendMessage("ApplyDamage", 100f);
     }
 
-    static void ClearToResult()
+    // a play's ratings that give the gold rank
+    static void Gold()
+    {
+        GameSystem.ShootNum = GameSystem.ShootHitNum = GameSystem.BeatHitNum = 10;
+    }
+
+    // a play started from the menu at the level (unlocked), cleared
+    static void ClearToResult(int level = 0, bool gold = false)
     {
         Play.Booted();
-        Play.Stage();
+        if (level > 0) GameData.SetStageRank(level - 1, 1);
+        Play.Stage(level);
+        if (gold) Gold();
         KillAll();
         Play.Do("wait 1.2");
     }
 
     [Fact]
-    public void LastEnemyDeadClearsRecordsAndShowsTheResult()
+    public void LastEnemyDeadClearsRecordsAndShowsTheResultThenRestartReplaysTheLevel()
     {
-        ClearToResult();
+        ClearToResult(2);
         Assert.Equal(2, GameSystem.Kills);
         Assert.Equal("GameStageClearState", Play.State);
-        Assert.Equal(GameData.CalcStageRank(GameSystem.GameElapsedTime, 100, 0, 0), GameData.GetStageRank(0));
+        Assert.Equal(GameData.CalcStageRank(GameSystem.GameElapsedTime, 100, 0, 0), GameData.GetStageRank(2));
         Assert.True(GameData.IsNewRecord);
-        Assert.True(GameData.IsStageUnlocked(1));
-        Assert.Equal(100, GameData.GetStageHealthRating(0));
-        Play.Do("wait 3");
+        Assert.True(GameData.IsStageUnlocked(3));
+        Assert.Equal(100, GameData.GetStageHealthRating(2));
+        Play.Do("wait 3", "key Escape", "down 0 6", "hold 0 6", "wait 0.5");
         Assert.Equal("GameResultState", Play.State);
+        Assert.Equal(0, GameSystem.ShootNum);
         Assert.NotNull(GameObject.Find("PanelResult"));
+        Play.Do("send SceneGame OnClickRestartButton");
+        Assert.Equal("level_03", Application.loadedLevelName);
         Play.NewRun(keepSave: true);
         GameData.Init();
-        Assert.True(GameData.IsStageUnlocked(1));
+        Assert.True(GameData.IsStageUnlocked(3));
     }
 
     [Fact]
@@ -55,12 +67,14 @@ public class FlowTests
         Play.Do("wait 0.1");
         Assert.Equal("GameGameOverState", Play.State);
         Assert.True(GameSystem.IsGameOver);
+        Assert.False(GameSystem.GameStart);
         Play.Do("wait 3");
         Assert.Equal("GameResultState", Play.State);
         Play.Do("send SceneGame Resurrection");
         Assert.Equal("GameMainState", Play.State);
         Assert.Equal(100, Play.Robot.GetComponent<Vitality>().HP);
         Assert.False(GameSystem.IsGameOver);
+        Assert.True(GameSystem.GameStart);
         Play.Robot.SendMessage("ApplyDamage", 1000f);
         Play.Do("wait 3.2", "send SceneGame OnClickResultNextButton");
         Assert.Equal("level_01", Application.loadedLevelName);
@@ -83,24 +97,38 @@ public class FlowTests
         Play.Do("key Escape");
         Assert.Equal("GamePauseState", Play.State);
         Assert.True(GameSystem.Pause);
+        Assert.False(Host.QuitRequested);
     }
 
     [Theory]
-    [InlineData("OnClickRestartButton", "level_01", "PanelTitle")]
+    [InlineData("OnClickResultNextButton", "level_02", "PanelTitle")]
     [InlineData("OnClickResultTitleButton", "SceneMenu", "PanelTitle")]
     [InlineData("OnClickResultShopButton", "SceneMenu", "PanelShop")]
-    public void ResultButtonsLoadTheirScene(string button, string level, string panel)
+    public void ResultButtonsLoadTheirSceneAndCountAGoldClearFromLevel1(string button, string level, string panel)
     {
-        ClearToResult();
+        ClearToResult(gold: true);
         GameData.Money = 1234;
-        GameSystem.IsStage1Start = GameSystem.IsContinuationGoldClear = true;
-        GameSystem.ShootNum = GameSystem.ShootHitNum = GameSystem.BeatHitNum = 10;
         Play.Do("wait 3", "send SceneGame " + button, "wait 0.1");
         Assert.Equal(level, Application.loadedLevelName);
-        Assert.Equal(level == "SceneMenu" ? 1 : 0, GameSystem.ContinuationClearCount);
+        Assert.Equal(1, GameSystem.ContinuationClearCount);
         if (level != "SceneMenu") return;
         Assert.NotNull(GameObject.Find(panel));
-        if (panel == "PanelShop") Assert.Equal("1234", GameObject.Find("LabelCoin").GetComponent<UILabel>().text);
+        Assert.Equal("1234", Levels.CoinLabel.text);
+    }
+
+    [Fact]
+    public void AContinuationClearNeedsAStartAtLevel1AndNoClearBelowGold()
+    {
+        ClearToResult(1, gold: true);
+        Play.Do("wait 3", "send SceneGame OnClickResultTitleButton");
+        Assert.Equal(0, GameSystem.ContinuationClearCount);
+        ClearToResult();
+        Play.Do("wait 3", "send SceneGame OnClickResultNextButton", "wait 5.5");
+        Gold();
+        KillAll();
+        Play.Do("wait 4.2", "send SceneGame OnClickResultNextButton");
+        Assert.Equal("level_03", Application.loadedLevelName);
+        Assert.Equal(0, GameSystem.ContinuationClearCount);
     }
 
     [Fact]

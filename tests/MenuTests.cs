@@ -75,7 +75,7 @@ public class MenuTests
         SoundManagerSingleton.Instance.SetBgmVolume(0.25f);
         SoundManagerSingleton.Instance.SetSeVolume(0.5f);
         SoundManagerSingleton.Instance.PlaySe(clip);
-        Assert.Same(clip, sources[1].clip);
+        Assert.Same(clip, Host.LastSound);
         Assert.Equal(new[] { 0.25f, 0.5f }, new[] { sources[0].volume, sources[1].volume });
 
         Play.NewRun(keepSave: true);
@@ -97,15 +97,17 @@ public class MenuTests
     }
 
     [Fact]
-    public void BackKeyQuitsWithoutAnAdAndIsOffInTheShop()
+    public void TheShopOpensOnceWithTheBackKeyOffThenTheTitleShowsTheMoneyAndQuitsWithoutAnAd()
     {
-        Play.NewRun();
+        Play.Booted();
+        GameData.Money = 1234;
         SceneMenu.SetStateShop();
         Play.Do("load SceneMenu", "wait 0.1", "key Escape");
         Assert.False(BackKey.EnableBackKey);
         Assert.False(Host.QuitRequested);
-        SceneMenu.SetStateTitle();
         Play.Do("load SceneMenu", "wait 0.1");
+        Assert.NotNull(GameObject.Find("PanelTitle"));
+        Assert.Equal("1234", Levels.CoinLabel.text);
         Play.Field<InterstitialAd>(AdmobManager.Instance, "interstitial").Destroy();
         Play.Do("key Escape");
         Assert.True(Host.QuitRequested);

@@ -18,6 +18,7 @@ static class Play
         typeof(GameData).GetField("mIsBoot", Static).SetValue(null, false);
         typeof(AdmobManager).GetField("instance", Static).SetValue(null, null);
         SceneMenu.SetStateTitle();
+        GameSystem.IsSurvivalMode = false;
         BackKey.EnableBackKey = false;
         GoogleIAB.bound = true;
     }
@@ -38,10 +39,10 @@ static class Play
         return status;
     }
 
-    /// <summary>loads a stage and waits for the fade and the count-down</summary>
-    public static void Stage(string level = "level_01")
+    /// <summary>starts a play from the menu (the selected level's stage or survival), waits for the fade and the count-down</summary>
+    public static void Stage(int level = 0, string start = "OnClickStageButton")
     {
-        Do("load " + level, "wait 5.5");
+        Do("load SceneMenu", "send Button_Level" + level + " OnSelect true", "send SceneMenu " + start, "wait 5.5");
     }
 
     public static RobotController Robot

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2, 18 and 20: a stage starts as the engine loads it.
+// Jobs 2, 18 and 20: a stage starts as the engine loads it; the menu's debug object logs.
 public class StageTests
 {
     static readonly Type[] Guns = { typeof(Gatling), typeof(TwinGatling), typeof(Shotgun), typeof(Grenade), typeof(Railgun) };
@@ -43,9 +43,8 @@ public class StageTests
         GameData.SetWeaponLData(no, 1);
         GameData.SetEquipmentWeaponL(no);
         GameData.SetEquipmentWeaponR(no);
-        Play.Do("load level_03");
-        GameObject.Find("StartPosition").transform.position = new Vector3(1, 0, 2);
-        Play.Do("wait 0.1");
+        Host.Levels["level_moved"] = () => { Host.Levels["level_03"](); GameObject.Find("StartPosition").transform.position = new Vector3(1, 0, 2); };
+        Play.Do("load level_moved");
         RobotController robot = Play.Robot;
         Assert.Equal(Models[no], robot.name);
         Assert.Equal(new Vector3(1, 0, 2), robot.transform.position);
@@ -62,9 +61,8 @@ public class StageTests
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
-        new GameObject("Www").AddComponent<WwwGameObject>();
-        Host.Step();
+        Play.Do("load SceneMenu");
         Console.SetOut(console);
-        Assert.Equal("sss", output.ToString().Trim());
+        Assert.Contains("sss", output.ToString().Split(Environment.NewLine));
     }
 }

@@ -185,6 +185,27 @@ namespace UnityEngine
         public bool isPlaying;
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
+        // the sound output keeps the last sound effect played over the others
+        public void PlayOneShot(AudioClip clip) { Host.LastSound = clip; }
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); }
+        }
+
+        // a plain top-down view: screen x, y over ground x, z
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            return new Ray(new Vector3(position.x, transform.position.y, position.y), new Vector3(0, -1, 0));
+        }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
     }
 
     public class Renderer : Behaviour { public Material material = new Material(); }

@@ -20,6 +20,27 @@ namespace UnityEngine
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
     }
 
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+    }
+
+    public struct Plane
+    {
+        Vector3 mNormal, mPoint;
+        public Plane(Vector3 inNormal, Vector3 inPoint) { mNormal = inNormal.normalized; mPoint = inPoint; }
+
+        // the distance along the ray to the plane; false when the ray runs beside or away from it
+        public bool Raycast(Ray ray, out float enter)
+        {
+            float along = Vector3.Dot(ray.direction, mNormal);
+            enter = along == 0 ? 0 : Vector3.Dot(mPoint - ray.origin, mNormal) / along;
+            return along != 0 && enter > 0;
+        }
+    }
+
     public struct Quaternion
     {
         public float x, y, z, w;
