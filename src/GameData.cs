@@ -316,7 +316,7 @@ public static class GameData {
 	
 	public static int SurvivalHighestCoins {
 		get { return mSurvivalHighestCoins; }
-		set { mSurvivalHighestCoins = Mathf.Min(value, GameDefine.MAX_HIGHEST_KILL); }
+		set { mSurvivalHighestCoins = Mathf.Min(value, GameDefine.MAX_TOTAL_COINS); }
 	}
 
 	

@@ -90,6 +90,7 @@ public class NetManage
     /// </summary>
     public bool GetRequest()
     {
+        string url = this.url;
         string urlTemp = this.url + "?";
         int listLength = 0;
         if (this.getParamList != null)
@@ -105,7 +106,7 @@ public class NetManage
                     urlTemp = urlTemp + "&";
                 }
             }
-            this.url = urlTemp;
+            url = urlTemp;
 
         }
 

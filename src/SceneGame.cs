@@ -223,7 +223,7 @@ public class SceneGame : SceneBase
 
 	private IEnumerator FadeOut()
 	{
-		if (mIsStarting == true)
+		if (mIsStarting == false)
         {
 			while( fade.IsReady == false )
 			{
@@ -240,7 +240,7 @@ public class SceneGame : SceneBase
 	}
     void OnClickPauseButton()
     {
-      if ((false == GameSystem.GameStart) && (false == GameSystem.Pause))
+      if ((false == GameSystem.GameStart) || (false != GameSystem.Pause))
         return;
 
       ChangeState(GamePauseState.Instance);
@@ -282,8 +282,11 @@ public class SceneGame : SceneBase
       Application.LoadLevel("SceneMenu");
 
 	  int curRank = GameData.CalcStageRank(GameSystem.GameElapsedTime, GameSystem.HealthRating, GameSystem.AccuracyRating, GameSystem.BeatHitNum);
-	  GameSystem.ContinuationClearCount++;
-      Debug.Log("##################################ClearCount" + GameSystem.ContinuationClearCount);
+	  if (curRank == 3 && GameSystem.IsStage1Start && GameSystem.IsContinuationGoldClear)
+	  {
+		  GameSystem.ContinuationClearCount++;
+		  Debug.Log("##################################ClearCount" + GameSystem.ContinuationClearCount);
+	  }
     }
     void OnClickResultShopButton()
     {

@@ -37,6 +37,11 @@ public class SelectLevelCursor : MonoBehaviour
 
     private void ChangeSelected(GameObject seleted)
     {
+        if (seleted == mSelectedLevel)
+        {
+            return;
+        }
+
         Color enableColor = new Color(1, 1, 1, 1);
 
         foreach (Transform child in seleted.transform)

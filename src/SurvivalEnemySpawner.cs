@@ -59,7 +59,7 @@ public class SurvivalEnemySpawner : MonoBehaviour
             for (int i = 0; i < spawnNum; i++)
             {
               
-              int enemyLevel  = Mathf.Min((enemyPrefabs.Count - 1), ENEMY_GATLING_SPA + (GameSystem.Kills / 10));
+              int enemyLevel  = Mathf.Min(enemyPrefabs.Count, ENEMY_GATLING_SPA + (GameSystem.Kills / 10));
               int type        = Random.Range(0, enemyLevel);
               enemyTypes.Add("SpawnPoint" + i, spawnPoints[i]);
               enemyTypes.Add("EnemyPrefab" + i, type);
@@ -77,7 +77,7 @@ public class SurvivalEnemySpawner : MonoBehaviour
 
         for ( int i = 0; i < spawnPointNum.Length; i++ )
         {
-            spawnPointNum[i] = Random.Range(0, enemySpawnPoints.Count - 1);
+            spawnPointNum[i] = Random.Range(0, enemySpawnPoints.Count);
         }
 
 		return spawnPointNum;

@@ -141,4 +141,20 @@ public class CombatTests
         Assert.Contains(enemies[4].name, new[] { "Enemy00", "Enemy01" });
         Assert.Equal("GameMainState", Play.State);
     }
+
+    [Fact]
+    public void SurvivalSpawnsTheLastEnemyOnceTheKillsAreHigh()
+    {
+        Play.Booted();
+        Play.Stage(start: "OnClickSurvivalButton");
+        GameSystem.Kills = 70;
+        var names = new System.Collections.Generic.HashSet<string>();
+        for (int round = 0; round < 20; round++)
+        {
+            foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) enemy.SendMessage("ApplyDamage", 1000f);
+            Play.Do("wait 3");
+            foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) names.Add(enemy.name);
+        }
+        Assert.Contains("Enemy08", names);
+    }
 }

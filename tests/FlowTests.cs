@@ -98,6 +98,9 @@ public class FlowTests
         Assert.Equal("GamePauseState", Play.State);
         Assert.True(GameSystem.Pause);
         Assert.False(Host.QuitRequested);
+        Play.Do("send SceneGame OnClickTitleButton", "wait 0.1");
+        Assert.Equal("SceneMenu", Application.loadedLevelName);
+        Assert.Equal(0, GameSystem.ContinuationClearCount);
     }
 
     [Theory]

@@ -41,6 +41,7 @@ public class MenuTests
         Assert.Equal("02", GameObject.Find("LabelSelectedLevel").GetComponent<UILabel>().text);
         Assert.False(GameObject.Find("SpriteRanking").GetComponent<UISprite>().enabled);
         Assert.Equal(1, GameSystem.StageNo);
+        Play.Do("send Button_Level1 OnSelect true");
         Assert.Equal(1.0f, GameObject.Find("Button_Level1").transform.GetComponentsInChildren<UILabel>()[0].color.a);
         Assert.Equal(0.75f, GameObject.Find("Button_Level0").transform.GetComponentsInChildren<UILabel>()[0].color.a);
     }

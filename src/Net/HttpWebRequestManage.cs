@@ -57,6 +57,7 @@ namespace Net
                     this.httpWebRequest.ContentLength = writeData.Length;
                     Stream writeStream = this.httpWebRequest.GetRequestStream();
                     writeStream.Write(writeData, 0, writeData.Length);
+                    writeStream.Close();
                 }
 
                 this.SendRequest(); //リクエスト送信
