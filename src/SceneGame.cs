@@ -281,12 +281,7 @@ public class SceneGame : SceneBase
 
       Application.LoadLevel("SceneMenu");
 
-	  int curRank = GameData.CalcStageRank(GameSystem.GameElapsedTime, GameSystem.HealthRating, GameSystem.AccuracyRating, GameSystem.BeatHitNum);
-	  if (curRank == 3 && GameSystem.IsStage1Start && GameSystem.IsContinuationGoldClear)
-	  {
-		  GameSystem.ContinuationClearCount++;
-		  Debug.Log("##################################ClearCount" + GameSystem.ContinuationClearCount);
-	  }
+	  CheckContinuationClear();
     }
     void OnClickResultShopButton()
     {
