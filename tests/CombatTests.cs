@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6, 7, 8, 14 and the clearing half of 9: touches in a stage after the count-down.
+// Touches in a stage after the count-down, damage, and the survival spawner.
 public class CombatTests
 {
     static GameObject Enemy(int no) { return GameObject.Find("Enemy" + no); }

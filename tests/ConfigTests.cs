@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 using Net.Config;
 using Xunit;
 
-// Job 19: the server config. The server stand-in (stubs/Server, "1.0.0:127.0.0.1") must be running;
+// The server config. The server stand-in (stubs/Server, "1.0.0:127.0.0.1") must be running;
 // the signature and transport tests answer on their own listener at Local instead.
 public class ConfigTests
 {

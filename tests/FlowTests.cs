@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 to 13: SceneGame's states and buttons, played from the example.
+// SceneGame's states and buttons, played from the example.
 public class FlowTests
 {
     static void KillAll()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 3: the save data; job 15: the stage data.
+// The save data and the stage data.
 public class GameDataTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4, 5, 16 and 17: the menu's buttons as the UI sends them, sounds, back key and ads.
+// The menu's buttons as the UI sends them, sounds, back key and ads.
 public class MenuTests
 {
     static void Menu()

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2, 18 and 20: a stage starts as the engine loads it; the menu's debug object logs.
+// A stage starts as the engine loads it; the menu's debug object logs.
 public class StageTests
 {
     static readonly Type[] Guns = { typeof(Gatling), typeof(TwinGatling), typeof(Shotgun), typeof(Grenade), typeof(Railgun) };
