@@ -65,8 +65,7 @@ public class Auth
             return true;
         }
 
-        bool encryptFlagTemp = (bool)fieldInfo.GetValue(gameConfigResponseDto);
-        this.encryptFlag = encryptFlagTemp;
+        this.encryptFlag = (bool)fieldInfo.GetValue(gameConfigResponseDto);
         return this.encryptFlag;
     }
 
@@ -166,8 +165,7 @@ public class Auth
 
         // base64エンコード
 
-        string signature = Convert.ToBase64String(result);
-        this.authSignature = signature;
+        this.authSignature = Convert.ToBase64String(result);
 
     }
 

@@ -36,8 +36,7 @@ public class ConnectionUtil
     /// </summary>
     public static string GetDomain()
     {
-        bool result = SetServerInfo();
-        if (!result)
+        if (!SetServerInfo())
         {
             // 失敗
             return null;

@@ -10,16 +10,11 @@ public class JsonUtil
 
     public static string GetSerialize<T>(T objectValue)
     {
-        string jsonString = JsonFx.Json.JsonWriter.Serialize(objectValue);
-
-        return jsonString;
+        return JsonFx.Json.JsonWriter.Serialize(objectValue);
     }
 
     public static T GetDeserialize<T>(string jsonString)
     {
-
-        T objectValue = JsonReader.Deserialize<T>(jsonString);
-
-        return objectValue;
+        return JsonReader.Deserialize<T>(jsonString);
     }
 }

@@ -138,9 +138,7 @@ public class NetManage
 
     public string GetResponse()
     {
-        string result = netManage.GetText();
-        return result;
-
+        return netManage.GetText();
     }
 
     public string GetStatusCode()

@@ -53,10 +53,9 @@ namespace Net
 
                 if (this.postData != null)
                 {
-                    byte[] writeData = this.postData;
-                    this.httpWebRequest.ContentLength = writeData.Length;
+                    this.httpWebRequest.ContentLength = this.postData.Length;
                     Stream writeStream = this.httpWebRequest.GetRequestStream();
-                    writeStream.Write(writeData, 0, writeData.Length);
+                    writeStream.Write(this.postData, 0, this.postData.Length);
                     writeStream.Close();
                 }
 

@@ -24,12 +24,12 @@ namespace Net.Config
 
             auth.SetMethod("POST");
             auth.SetUrl(url);
-            auth.SetAppId("YOUR_APP_ID");
+            auth.SetAppId(Common.APP_ID);
             auth.SetAuthNonce(NetUtil.GetNonce());
-            auth.SetAuthVersion("1.0");
+            auth.SetAuthVersion(Common.AUTH_VERSION);
             auth.SetAuthToken(NetUtil.GetAuthToken());
             auth.CompulsionEncryptModeOn();
-            auth.SetSecretKey("YOUR_SECRET_KEY_");
+            auth.SetSecretKey(Common.AUTH_SECRET_KEY);
 
         }
 
@@ -48,9 +48,7 @@ namespace Net.Config
 
             string resultJsonPost = auth.AuthRequest();
             if (resultJsonPost == null) return null;
-            GameConfigResponseDto result = JsonUtil.GetDeserialize<GameConfigResponseDto>(resultJsonPost);
-
-            return result;
+            return JsonUtil.GetDeserialize<GameConfigResponseDto>(resultJsonPost);
         }
 
     }
