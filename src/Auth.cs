@@ -21,7 +21,7 @@ public class Auth
     // token
     private string authToken;
 
-    private string authSignatureMethod = "HMAC-SHA1";
+    private string authSignatureMethod = Common.AUTH_SIGNATURE_METHOD;
 
     private string secretKey;
 
