@@ -71,9 +71,7 @@ public class SceneGame : SceneBase
       mGameState.Init();
 
 	  StartCoroutine("FadeIn");
-      {
-          SoundManagerSingleton.Instance.PlayBgm(BgmManager.BGM.GAME);
-      }
+      SoundManagerSingleton.Instance.PlayBgm(BgmManager.BGM.GAME);
 
 	}
 
@@ -81,12 +79,10 @@ public class SceneGame : SceneBase
 	{
       mGameState.StateRun();
 
+      if (Input.GetKeyUp(KeyCode.Escape) && (false != GameSystem.GameStart) && (false == GameSystem.Pause))
       {
-        if (Input.GetKeyUp(KeyCode.Escape) && (false != GameSystem.GameStart) && (false == GameSystem.Pause))
-        {
-          ChangeState(GamePauseState.Instance);
-          GameSystem.PauseGame();
-        }
+        ChangeState(GamePauseState.Instance);
+        GameSystem.PauseGame();
       }
 	}
 
