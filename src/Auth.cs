@@ -178,7 +178,6 @@ public class Auth
 
         // Declarations
         RijndaelManaged rijn;
-        byte[] encipheredData;
 
         // Instantiate Rijndael
         rijn = new RijndaelManaged();
